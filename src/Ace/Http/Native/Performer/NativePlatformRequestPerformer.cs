@@ -1,4 +1,3 @@
-using Ace.Http.Exceptions;
 using Ace.Http.Formatters;
 using Ace.Http.Native.Helpers;
 using Ace.Http.Models;

@@ -1,0 +1,7 @@
+namespace Ace.Http.Formatters
+{
+    public interface IHttpMessageFormatterProvider
+    {
+        IHttpMessageFormatter GetFormatter(string contentType);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Ace.Http.Performer.Providers
+{
+    public interface ITimestampProvider
+    {
+        long GetTimestamp();
+    }
+}

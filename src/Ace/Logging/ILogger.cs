@@ -1,0 +1,7 @@
+namespace Ace.Logging
+{
+    public interface ILogger
+    {
+        void Debug(string message, string category);
+    }
+}
