@@ -11,18 +11,18 @@ namespace Ace.Http.Native.Helpers
         /// synchronisation context. This keeps the blocking GetResult from deadlocking against
         /// continuations waiting on the calling thread.
         /// </summary>
-        private static readonly TaskFactory _myTaskFactory = new TaskFactory(CancellationToken.None, TaskCreationOptions.None, TaskContinuationOptions.None, TaskScheduler.Default);
+        private static readonly TaskFactory _taskFactory = new TaskFactory(CancellationToken.None, TaskCreationOptions.None, TaskContinuationOptions.None, TaskScheduler.Default);
 
         public static TResult RunSync<TResult>(Func<Task<TResult>> func)
         {
             // Unwrap waits for the inner task, not just for StartNew to finish. GetResult rethrows
             // the original exception, not an AggregateException.
-            return _myTaskFactory.StartNew(func).Unwrap().GetAwaiter().GetResult();
+            return _taskFactory.StartNew(func).Unwrap().GetAwaiter().GetResult();
         }
 
         public static void RunSync(Func<Task> func)
         {
-            _myTaskFactory.StartNew(func).Unwrap().GetAwaiter().GetResult();
+            _taskFactory.StartNew(func).Unwrap().GetAwaiter().GetResult();
         }
     }
 }
