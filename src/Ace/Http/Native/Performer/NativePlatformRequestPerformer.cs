@@ -53,9 +53,7 @@ namespace Ace.Http.Native.Performer
             // Only codes 200 through 299 inclusive count as success, so a 304 or a redirect left
             // unfollowed goes to onFailed. A failed response built in the catch block takes
             // whatever status the builder gives it.
-            var isSuccessStatusCode = IsSuccessStatusCode(response.StatusCode);
-
-            if (isSuccessStatusCode)
+            if (IsSuccessStatusCode(response.StatusCode))
                 onSuccess.Invoke(response);
             else
                 onFailed.Invoke(response);
@@ -77,9 +75,7 @@ namespace Ace.Http.Native.Performer
                 // No cancellation token is passed, so the wait is limited only by the HttpClient
                 // timeout.
                 var systemResponse = await _httpClient.SendAsync(nativeRequest);
-                var response = await GetAceHttpResponse(request, responseType, systemResponse);
-
-                return response;
+                return await GetAceHttpResponse(request, responseType, systemResponse);
             }
             catch (Exception ex)
             {
@@ -96,9 +92,7 @@ namespace Ace.Http.Native.Performer
             var responseBody = await ParseNativeHttpResponseMessage(nativeResponse, responseType);
             var timestamp = _timestampProvider.GetTimestamp();
 
-            var response = _httpResponseBuilder.BuildHttpResponse(request, responseBody, (int)nativeResponse.StatusCode, timestamp);
-
-            return response;
+            return _httpResponseBuilder.BuildHttpResponse(request, responseBody, (int)nativeResponse.StatusCode, timestamp);
         }
 
         private async Task<object> ParseNativeHttpResponseMessage(HttpResponseMessage response, Type type)
