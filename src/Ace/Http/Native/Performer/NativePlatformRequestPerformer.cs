@@ -74,8 +74,8 @@ namespace Ace.Http.Native.Performer
 
                 // No cancellation token is passed, so the wait is limited only by the HttpClient
                 // timeout.
-                var systemResponse = await _httpClient.SendAsync(nativeRequest);
-                return await GetAceHttpResponse(request, responseType, systemResponse);
+                var nativeResponse = await _httpClient.SendAsync(nativeRequest);
+                return await GetAceHttpResponse(request, responseType, nativeResponse);
             }
             catch (Exception ex)
             {
